@@ -1,0 +1,86 @@
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Dynamic;
+
+namespace RENVAVEX.Domain.Entidades
+{
+    [Serializable]
+    public abstract class BaseClassEmpresaInformacoesAdicionais : BaseClassEmpresa
+    {
+        [MaxLength]
+        public virtual string InformacoesAdicionaisJSON { get; set; }
+
+        public object GetValue(string GrupoJson, string propriedade)
+        {
+            try
+            {
+                JObject geral = this.InformacoesAdicionaisJSON != null ?
+                        JObject.Parse(this.InformacoesAdicionaisJSON) : new JObject();
+
+                JToken resultado = geral.SelectToken(GrupoJson + "." + propriedade);
+
+                return resultado.Value<object>();
+            }
+            catch (Exception e) { return null; }
+        }
+
+        public void SetValue(string GrupoJson, string propriedade, object valor)
+        {
+            try
+            {
+                JObject geral = this.InformacoesAdicionaisJSON != null ?
+                        JObject.Parse(this.InformacoesAdicionaisJSON) : new JObject();
+
+                //Check if there is no properties
+                if (geral.Count == 0)
+                {
+                    dynamic _bAlt = new ExpandoObject();
+                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
+                    _dicAlt.Add(propriedade, valor);
+                    dynamic _b = new ExpandoObject();
+                    var _dic = (IDictionary<String, Object>)_b;
+                    _dic.Add(GrupoJson, _bAlt);
+
+                    geral = JObject.FromObject(_b);
+                }
+                //Check if has the property of json
+                else if (geral.SelectToken(GrupoJson ?? "") == null)
+                {
+                    dynamic _bAlt = new ExpandoObject();
+                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
+                    _dicAlt.Add(propriedade, valor);
+                    dynamic _b = new ExpandoObject();
+                    var _dic = (IDictionary<String, Object>)_b;
+                    _dic.Add(GrupoJson, _bAlt);
+
+                    geral.Add(_dic);
+                }
+                //Check if has the property of property json
+                else if (geral.SelectToken(GrupoJson + "." + propriedade) == null)
+                {
+                    dynamic _bAlt = new ExpandoObject();
+                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
+                    _dicAlt.Add(propriedade, valor);
+
+                    geral.SelectToken(GrupoJson ?? "")[propriedade] = (dynamic)valor;
+                }
+                else
+                {
+                    geral.SelectToken(GrupoJson ?? "")[propriedade] = (dynamic)valor;
+                }
+                
+
+                this.InformacoesAdicionaisJSON = geral.ToString();
+
+            
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+
+            }
+        }
+    }    
+}

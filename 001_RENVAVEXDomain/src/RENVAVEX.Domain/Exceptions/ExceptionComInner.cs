@@ -1,0 +1,38 @@
+using System;
+
+namespace RENVAVEX.Domain.Exceptions
+{
+
+    [Serializable]
+    public class ExceptionComInner : Exception
+    {
+        private readonly Exception ex = null;
+
+        public ExceptionComInner ( string Mensagem ) : base ( Mensagem )
+        {
+            ex = this;
+        }
+
+        public ExceptionComInner ( Exception ex )
+        {
+            this.ex = ex;
+        }
+
+        public string MensagemCompleta ( )
+        {
+            return this.RetornaMensagem ( ex );
+        }
+
+        private string RetornaMensagem ( Exception ex )
+        {
+            string mensagem = ex.Message;
+            if ( ex.InnerException != null )
+                mensagem += Environment.NewLine + this.RetornaMensagem ( ex.InnerException );
+            return mensagem;
+        }
+
+        public override string Message => ex.Message;
+        public override string Source { get => ex.Source; set => ex.Source = value; }
+        public override string StackTrace => ex.StackTrace;
+    }
+}

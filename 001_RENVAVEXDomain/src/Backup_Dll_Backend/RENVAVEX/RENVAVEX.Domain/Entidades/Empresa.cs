@@ -1,6 +1,5 @@
 using RENVAVEX.Domain.Entidades;
 using RENVAVEX.Domain.Utils;
-using RENVAVEX.Domain.Validators;
 using System;
 
 namespace RENVAVEX.Domain.Entidades

@@ -1,6 +1,5 @@
 using RENVAVEX.Domain.Enums;
 using RENVAVEX.Domain.Utils;
-using RENVAVEX.Domain.Validators;
 using System;
 using System.Diagnostics;
 

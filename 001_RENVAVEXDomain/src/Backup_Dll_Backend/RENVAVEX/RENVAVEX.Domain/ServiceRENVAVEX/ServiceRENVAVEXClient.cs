@@ -1,4 +1,3 @@
-using RENVAVEX.Domain.Properties;
 using System;
 using System.Diagnostics;
 using System.ServiceModel;

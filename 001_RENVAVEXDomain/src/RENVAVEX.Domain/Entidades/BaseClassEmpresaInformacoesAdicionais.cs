@@ -55,7 +55,7 @@ namespace RENVAVEX.Domain.Entidades
                     var _dic = (IDictionary<String, Object>)_b;
                     _dic.Add(GrupoJson, _bAlt);
 
-                    geral.Add(_dic);
+                    geral.Merge(JObject.FromObject(_b));
                 }
                 //Check if has the property of property json
                 else if (geral.SelectToken(GrupoJson + "." + propriedade) == null)

@@ -31,8 +31,8 @@ namespace RENVAVEX.Domain.Exceptions
             return mensagem;
         }
 
-        public override string Message => ex.Message;
-        public override string Source { get => ex.Source; set => ex.Source = value; }
-        public override string StackTrace => ex.StackTrace;
+        public override string Message => ex == this ? base.Message : ex.Message;
+        public override string Source { get => ex == this ? base.Source : ex.Source; set { if (ex == this) base.Source = value; else ex.Source = value; } }
+        public override string StackTrace => ex == this ? base.StackTrace : ex.StackTrace;
     }
 }

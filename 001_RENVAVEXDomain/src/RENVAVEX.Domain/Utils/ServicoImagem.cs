@@ -40,8 +40,8 @@ namespace RENVAVEX.Domain.Utils
             if (newHeight > newSize)
             {
                 // Resize with height instead
-                newSize = originalImage.Width * newSize / originalImage.Height;
                 newHeight = newSize;
+                newSize = originalImage.Width * newSize / originalImage.Height;
             }
             return ServicoImagem.Resize(originalImage, newSize, newHeight);
         }

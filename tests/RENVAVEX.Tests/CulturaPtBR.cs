@@ -1,5 +1,9 @@
 using System.Globalization;
 using System.Threading;
+using Xunit;
+
+// Os testes mexem em estado global (licença, proxy, registro, impressoras) e abrem janelas: rodam um de cada vez.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace RENVAVEX.Tests
 {

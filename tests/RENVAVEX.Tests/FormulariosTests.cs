@@ -12,7 +12,6 @@ using Xunit;
 namespace RENVAVEX.Tests
 {
     /// <summary>As janelas rodam sob Xvfb; um timer faz o papel do usuário enquanto a janela modal está aberta.</summary>
-    [Collection("Janelas")]
     public class FormulariosTests
     {
         private static void Depois(int milissegundos, Action acao)

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace RENVAVEX.Tests
 {
-    [Collection("Estado global")]
     public class LicencaTests
     {
         [Fact]

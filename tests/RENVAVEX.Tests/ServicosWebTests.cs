@@ -13,7 +13,6 @@ using Xunit;
 
 namespace RENVAVEX.Tests
 {
-    [Collection("Estado global")]
     public class ServicosWebTests
     {
         [Fact]

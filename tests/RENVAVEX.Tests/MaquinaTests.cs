@@ -70,15 +70,15 @@ namespace RENVAVEX.Tests
             Assert.Equal(string.Empty, Hardware.GetProcessador());
         }
 
-        /// <summary>As impressoras são filas do CUPS: .ci/run cria RENVAVEX_Etiquetas e RENVAVEX_Laser (a padrão).</summary>
+        /// <summary>
+        /// As impressoras são filas do CUPS: .ci/run cria RENVAVEX_Etiquetas e RENVAVEX_Laser (a padrão).
+        /// Primeiro com o cupsd parado, depois no ar (o Mono guarda a impressora padrão e não aceita a volta inversa).
+        /// </summary>
         [Fact]
         public void ListaAsImpressorasEAPadrao()
         {
-            Assert.Equal(new[] { "RENVAVEX_Etiquetas", "RENVAVEX_Laser" }, ServicoImpressoraMaquina.GetNetworkPrinters().Where(p => p.StartsWith("RENVAVEX_")).OrderBy(p => p));
-            Assert.Equal("RENVAVEX_Laser", ServicoImpressoraMaquina.ImpressoraPadrao());
-
             Process.Start("pkill", "-x cupsd").WaitForExit();
-            Thread.Sleep(1000);
+            SpinWait.SpinUntil(() => !File.Exists("/run/cups/cups.sock"), 5000);
             try
             {
                 Assert.Empty(ServicoImpressoraMaquina.GetNetworkPrinters());
@@ -87,7 +87,11 @@ namespace RENVAVEX.Tests
             finally
             {
                 Process.Start("cupsd").WaitForExit();
+                SpinWait.SpinUntil(() => File.Exists("/run/cups/cups.sock"), 5000);
             }
+
+            Assert.Equal(new[] { "RENVAVEX_Etiquetas", "RENVAVEX_Laser" }, ServicoImpressoraMaquina.GetNetworkPrinters().Where(p => p.StartsWith("RENVAVEX_")).OrderBy(p => p));
+            Assert.Equal("RENVAVEX_Laser", ServicoImpressoraMaquina.ImpressoraPadrao());
         }
     }
 }

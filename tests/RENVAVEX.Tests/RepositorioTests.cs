@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
@@ -7,6 +8,7 @@ using System.IO;
 using System.Linq;
 using RENVAVEX.Domain;
 using RENVAVEX.Domain.Entidades;
+using RENVAVEX.Domain.EntidadesDTO;
 using RENVAVEX.Domain.Enums;
 using RENVAVEX.Domain.Exceptions;
 using RENVAVEX.Domain.Utils;
@@ -110,6 +112,28 @@ namespace RENVAVEX.Tests
             Assert.Contains("Descricao", erro.ListaErros.Single().Message);
             Assert.Equal("REF-1", produto.Referencia);
             Assert.Equal(DateTime.Today, produto.DataDoCadastro.Date);
+        }
+
+        [Fact]
+        public void CobrancaComParcelas()
+        {
+            var erro = Assert.Throws<ValidacaoContextoException>(() => new ServicoCobranca().Salvar(new Cobranca { CodigoExterno = new string('9', 21), Pessoa_ID = 1 }));
+            Assert.Contains("CodigoExterno", erro.ListaErros.Single().Message);
+
+            // Sem código externo não há o que conferir antes: a cobrança vai ao banco, que não responde, e as parcelas ficam como estavam.
+            ParametrosGlobaisDomain.EmpresaLogada = new EmpresaCombo { Id = 1 };
+            try
+            {
+                var parcela = new Cobranca_Parcela { NumeroDaParcela = 1, ValorAPagar = 50m, DataDeVencimento = DateTime.Today };
+                var cobranca = new Cobranca { Pessoa_ID = 1, ValorTotal = 50m, DataDaCompra = DateTime.Today, DataDaEmissao = DateTime.Today };
+                Assert.IsNotType<ValidacaoCampoException>(Record.Exception(() => new ServicoCobranca().Salvar(cobranca, new List<Cobranca_Parcela> { parcela })));
+                Assert.Equal(0, cobranca.Id);
+                Assert.Equal(0, parcela.Cobranca_ID);
+            }
+            finally
+            {
+                ParametrosGlobaisDomain.EmpresaLogada = null;
+            }
         }
 
         [Fact]

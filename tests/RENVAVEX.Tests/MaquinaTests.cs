@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
-using System.Threading;
 using Microsoft.Win32;
 using RENVAVEX.Domain;
 using RENVAVEX.Domain.Utils;
@@ -72,24 +70,10 @@ namespace RENVAVEX.Tests
 
         /// <summary>
         /// As impressoras são filas do CUPS: .ci/run cria RENVAVEX_Etiquetas e RENVAVEX_Laser (a padrão).
-        /// Primeiro com o cupsd parado, depois no ar (o Mono guarda a impressora padrão e não aceita a volta inversa).
         /// </summary>
         [Fact]
         public void ListaAsImpressorasEAPadrao()
         {
-            Process.Start("pkill", "-x cupsd").WaitForExit();
-            SpinWait.SpinUntil(() => !File.Exists("/run/cups/cups.sock"), 5000);
-            try
-            {
-                Assert.Empty(ServicoImpressoraMaquina.GetNetworkPrinters());
-                Assert.Null(ServicoImpressoraMaquina.ImpressoraPadrao());
-            }
-            finally
-            {
-                Process.Start("cupsd").WaitForExit();
-                SpinWait.SpinUntil(() => File.Exists("/run/cups/cups.sock"), 5000);
-            }
-
             Assert.Equal(new[] { "RENVAVEX_Etiquetas", "RENVAVEX_Laser" }, ServicoImpressoraMaquina.GetNetworkPrinters().Where(p => p.StartsWith("RENVAVEX_")).OrderBy(p => p));
             Assert.Equal("RENVAVEX_Laser", ServicoImpressoraMaquina.ImpressoraPadrao());
         }

@@ -25,6 +25,7 @@ namespace RENVAVEX.Tests
         [InlineData("115", "CENTO E QUINZE REAIS")]
         [InlineData("1000000", "UM MILHÃO DE REAIS")]
         [InlineData("2000000000", "DOIS BILHÕES DE REAIS")]
+        [InlineData("1000000000000", "UM TRILHÃO DE REAIS")]
         [InlineData("1234567,89", "UM MILHÃO E DUZENTOS E TRINTA E QUATRO MIL E QUINHENTOS E SESSENTA E SETE REAIS E OITENTA E NOVE CENTAVOS")]
         public void EscreveSingularPluralEGrandezas(string valor, string esperado)
         {

@@ -48,7 +48,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             totalDeRegistro = list.Count();
             if (direcao == OrderByDirectonEnum.DESC)
             {
-                return list.OrderBy(campo).Skip(itensPorPagina * (paginaAtual - 1)).Take(itensPorPagina).ToList();
+                return list.OrderByDescending(campo).Skip(itensPorPagina * (paginaAtual - 1)).Take(itensPorPagina).ToList();
             }
             else
             {

@@ -459,7 +459,7 @@ namespace System
                         else
                             if (valor_por_extenso.Substring(valor_por_extenso.Length - 7, 7) == "BILHÕES"
                                 | valor_por_extenso.Substring(valor_por_extenso.Length - 7, 7) == "MILHÕES"
-                                | valor_por_extenso.Substring(valor_por_extenso.Length - 8, 7) == "TRILHÕES")
+                                | valor_por_extenso.Substring(valor_por_extenso.Length - 7, 7) == "TRILHÃO")
                                 valor_por_extenso = valor_por_extenso + " DE";
                             else if (valor_por_extenso.Substring(valor_por_extenso.Length - 8, 8) == "TRILHÕES")
                                 valor_por_extenso = valor_por_extenso + " DE";

@@ -6,6 +6,7 @@ using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using RENVAVEX.Domain;
 using RENVAVEX.Domain.Entidades;
 using RENVAVEX.Domain.EntidadesDTO;
@@ -31,7 +32,7 @@ namespace RENVAVEX.Tests
         /// <summary>
         /// A versão do SQL Server é dada (2008) em vez de perguntada ao servidor, e o banco não é criado no primeiro uso do
         /// contexto: assim o modelo do EF e a validação do ContextoEF rodam sem servidor. Vale para o AppDomain inteiro,
-        /// por isso só esta classe usa o EF.
+        /// por isso os testes com o stand-in do SQL Server (BancoDeDadosTests) também passam por UsaBanco.
         /// </summary>
         private class SemPerguntarAoServidor : DbConfiguration, IManifestTokenResolver
         {
@@ -47,7 +48,21 @@ namespace RENVAVEX.Tests
         static RepositorioTests()
         {
             DbConfiguration.SetConfiguration(new SemPerguntarAoServidor());
-            ParametrosGlobaisDomain.ConnectionString = ConnectionString;
+        }
+
+        public RepositorioTests()
+        {
+            UsaBanco(ConnectionString);
+        }
+
+        /// <summary>
+        /// Aponta a camada de dados para um banco, como o programa hospedeiro faz ao iniciar: a connection string do domínio
+        /// e um contexto único novo (o de um teste anterior apontava para outro banco).
+        /// </summary>
+        internal static void UsaBanco(string connectionString)
+        {
+            ParametrosGlobaisDomain.ConnectionString = connectionString;
+            typeof(ParametrosGlobaisService).GetField("_contextoSingleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         private static string Mensagem(Action acao) => Assert.Throws<ValidacaoCampoException>(acao).Message;

@@ -246,14 +246,10 @@ def traduz(sql):
         if t.upper() == '[DBO]' and tokens[i + 1:i + 2] == ['.']:
             i += 2
             continue
-        if t.upper() == 'TOP' and re.match(r'\((\d+|@\w+)\)', seguinte):
-            limite = re.match(r'\((\d+|@\w+)\)', seguinte).group(1)
-            limites.append((profundidade, limite))
-            while tokens[i] != ')':
-                i += 1
-            i += 1
-            continue
-        if t == '(' and seguinte.upper().startswith('MAX)'):
+        topo = re.match(r'\((\d+|@\w+)\)', seguinte) if t.upper() == 'TOP' else None
+        if topo or (t == '(' and seguinte.upper().startswith('MAX)')):  # TOP (n) vira LIMIT n; (max) sai
+            if topo:
+                limites.append((profundidade, topo.group(1)))
             while tokens[i] != ')':
                 i += 1
             i += 1
@@ -441,9 +437,9 @@ class Sessao(socketserver.BaseRequestHandler):
     def executa(self, comando, parametros):
         """Executa um comando: (nomes das colunas, linhas, contagem). Os de banco de dados são respondidos aqui."""
         minusculo = comando.lower()
-        nome = re.search(r"N?'((?:[^']|'')*)'", comando)
         if 'db_id(' in minusculo or 'sys.databases' in minusculo:
-            return [''], [(1 if os.path.exists(self.arquivo(nome.group(1))) else 0,)], -1
+            nome = re.search(r"N?'((?:[^']|'')*)'", comando).group(1)
+            return [''], [(1 if os.path.exists(self.arquivo(nome)) else 0,)], -1
         if 'serverproperty(' in minusculo:
             return ([''], [(3,)], -1) if minusculo.startswith('select') else (None, None, -1)  # 3: Enterprise
         banco = re.match(r'(create|drop|alter)\s+database\s+\[?([^\]\s;]+)', comando, re.I)

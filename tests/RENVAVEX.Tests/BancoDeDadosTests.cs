@@ -6,7 +6,6 @@ using RENVAVEX.Domain;
 using RENVAVEX.Domain.Entidades;
 using RENVAVEX.Domain.EntidadesDTO;
 using RENVAVEX.Domain.Enums;
-using RENVAVEX.Domain.Exceptions;
 using RENVAVEX.Domain.Utils;
 using RENVAVEX.Repositorio.ServicosRepositorio;
 using Xunit;
@@ -42,8 +41,6 @@ namespace RENVAVEX.Tests
             BancoDeDados.CriaBanco();
             return new ServicoEmpresa().Salvar(new Empresa { NomeCompletoRazaoSocial = "ACME Etiquetas", CPFCNPJ = "11222333000181" });
         }
-
-        private static string Mensagem(Action acao) => Assert.Throws<ValidacaoCampoException>(acao).Message;
 
         [Fact]
         public void CriaOBancoQueNaoExistia()
@@ -96,7 +93,7 @@ namespace RENVAVEX.Tests
             servico.Salvar(semSenha);
             Assert.Equal(ServicoCodificacao.GetSHA1Hash("123456"), servico.BuscaUsuarioPorNome(empresa, "Ana Souza").Senha);
 
-            Assert.Equal("Já existe um registro com este Nome Completo.", Mensagem(() => servico.Salvar(new Usuario { NomeCompleto = "Ana Souza", Senha = "654321", Empresa_ID = empresa })));
+            Assert.Equal("Já existe um registro com este Nome Completo.", RepositorioTests.Mensagem(() => servico.Salvar(new Usuario { NomeCompleto = "Ana Souza", Senha = "654321", Empresa_ID = empresa })));
         }
 
         [Fact]
@@ -106,7 +103,7 @@ namespace RENVAVEX.Tests
             var pessoa = new Pessoa { NomeCompletoRazaoSocial = " Maria da Silva ", CPFCNPJ = "52998224725", Empresa_ID = empresa };
             new ServicoPessoa().Salvar(pessoa);
             Assert.Equal("Maria da Silva (529.982.247-25)", new ServicoPessoa().BuscaPorID(pessoa.Id).ToString());
-            Assert.Equal("Já existe um registro com este CPF / CNPJ.", Mensagem(() => new ServicoPessoa().Salvar(new Pessoa { NomeCompletoRazaoSocial = "Outra", CPFCNPJ = "52998224725", Empresa_ID = empresa })));
+            Assert.Equal("Já existe um registro com este CPF / CNPJ.", RepositorioTests.Mensagem(() => new ServicoPessoa().Salvar(new Pessoa { NomeCompletoRazaoSocial = "Outra", CPFCNPJ = "52998224725", Empresa_ID = empresa })));
 
             new ServicoProduto().Salvar(new Produto { Descricao = "Vaso", Preco2 = 13.75m, IndicadorBloqueado = true, Empresa_ID = empresa });
             new ServicoProduto().Salvar(new Produto { Descricao = "Adubo", Preco2 = 7.10m, Empresa_ID = empresa });
@@ -135,7 +132,7 @@ namespace RENVAVEX.Tests
             Assert.Equal(1250.40m, lida.ValorTotal);
             Assert.Equal(new[] { 1, 2 }, lida.ListaDeParcelas.OrderBy(p => p.DataDeVencimento).Select(p => p.NumeroDaParcela));
             Assert.Equal(vencimento.AddMonths(2), lida.ListaDeParcelas.Max(p => p.DataDeVencimento));
-            Assert.Equal("Não é possível excluir pois existe(m) cobrança(s) associada(s).", Mensagem(() => new ServicoPessoa().Excluir(pessoa)));
+            Assert.Equal("Não é possível excluir pois existe(m) cobrança(s) associada(s).", RepositorioTests.Mensagem(() => new ServicoPessoa().Excluir(pessoa)));
 
             // Trocar as parcelas: a que ficou de fora sai do banco, a alterada e a nova ficam.
             var parcelas = lida.ListaDeParcelas.Where(p => p.NumeroDaParcela == 1).ToList();

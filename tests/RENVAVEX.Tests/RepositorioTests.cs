@@ -65,7 +65,7 @@ namespace RENVAVEX.Tests
             typeof(ParametrosGlobaisService).GetField("_contextoSingleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
-        private static string Mensagem(Action acao) => Assert.Throws<ValidacaoCampoException>(acao).Message;
+        internal static string Mensagem(Action acao) => Assert.Throws<ValidacaoCampoException>(acao).Message;
 
         [Fact]
         public void ContextoUnicoComAConnectionStringDoDominio()

@@ -7,6 +7,8 @@ using RENVAVEX.Domain.Entidades;
 using RENVAVEX.Domain.EntidadesDTO;
 using RENVAVEX.Domain.Enums;
 using RENVAVEX.Domain.Utils;
+using RENVAVEX.Repositorio;
+using RENVAVEX.Repositorio.Repositorio;
 using RENVAVEX.Repositorio.ServicosRepositorio;
 using Xunit;
 using BancoDeDados = RENVAVEX.Repositorio.Repositorio.Repositorio;
@@ -76,6 +78,20 @@ namespace RENVAVEX.Tests
             servico.Excluir(segunda);
             Assert.Null(servico.BuscaPorID(segunda.Id));
             Assert.Equal(1, servico.GetTotal(p => p.Id > 0));
+
+            // Com o contexto do chamador, salvar (um e em lote) não o descarta.
+            using (var contexto = new ContextoEF(ParametrosGlobaisDomain.ConnectionString))
+            {
+                new ServicoEmpresa(contexto).Salvar(new Empresa { NomeCompletoRazaoSocial = "Gama", CPFCNPJ = "22333444000100" });
+                new ServicoEmpresa(contexto).SalvarEmLote(new List<Empresa> { new Empresa { NomeCompletoRazaoSocial = "Delta", CPFCNPJ = "33444555000100", DataCadastro = DateTime.Today } });
+                Assert.Equal(3, contexto.Empresas.Count());
+            }
+
+            // Exclusões em lote: sem transação, e por Id, que devolve a validação ao contexto único.
+            servico.ExcluirEmLoteSemTransaction(servico.BuscarPorExpressao(p => p.NomeCompletoRazaoSocial == "Gama").ToList());
+            servico.ExcluirEmLote(new List<int> { servico.BuscarPorExpressao(p => p.NomeCompletoRazaoSocial == "Delta").Single().Id });
+            Assert.Equal(new[] { id }, servico.BuscaTodos().Select(p => p.Id));
+            Assert.True(ParametrosGlobaisService.ContextoSingleton.Configuration.ValidateOnSaveEnabled);
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace RENVAVEX.Tests
             Assert.Equal(1.5m, "1.5".ToDecimalNFeCTe());
             Assert.True("True".ToBool());
             Assert.False("sim".ToBool());
+            Assert.Equal("Ação", "Ação".ToBytesArray().ToStringUTF8());
         }
 
         [Fact]
@@ -25,6 +26,7 @@ namespace RENVAVEX.Tests
             Assert.Equal(2.34m, 2.3499m.ToDecimalCapado(2));
             Assert.Equal(2.3m, 2.3m.ToDecimalCapado(2));
             Assert.Equal(2, 1.6m.ToInt32Arredondando());
+            Assert.Equal(new[] { 3, -2, 2 }, new[] { 2.3m.ToInt32ArredondandoSemprePraCima(), (-2.7m).ToInt32ArredondandoSemprePraCima(), 2m.ToInt32ArredondandoSemprePraCima() });
         }
 
         [Fact]

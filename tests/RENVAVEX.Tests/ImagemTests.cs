@@ -30,6 +30,8 @@ namespace RENVAVEX.Tests
         {
             Assert.Equal(new Size(25, 50), ServicoImagem.ResizeImage(50, Imagem(100, 200, Color.Blue)).Size);
             Assert.Equal(new Size(200, 100), ServicoImagem.ResizeImage(500, Imagem(200, 100, Color.Blue)).Size);
+            Assert.Equal(new Size(50, 80), ServicoImagem.ResizeImage(100, Imagem(50, 80, Color.Blue)).Size);
+            Assert.Equal(new Size(25, 100), ServicoImagem.ResizeImage(100, Imagem(50, 200, Color.Blue)).Size);
             Assert.Null(ServicoImagem.ResizeImage(50, null));
             Assert.Null(((byte[])null).ToImage());
             Assert.Null(((Image)null).ToByteArrayPNG());

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
 using System.IO;
@@ -14,6 +15,7 @@ using RENVAVEX.Domain.Enums;
 using RENVAVEX.Domain.Exceptions;
 using RENVAVEX.Domain.Utils;
 using RENVAVEX.Repositorio;
+using RENVAVEX.Repositorio.Mapeamentos;
 using RENVAVEX.Repositorio.Repositorio;
 using RENVAVEX.Repositorio.ServicosRepositorio;
 using Xunit;
@@ -127,6 +129,19 @@ namespace RENVAVEX.Tests
             Assert.Contains("Descricao", erro.ListaErros.Single().Message);
             Assert.Equal("REF-1", produto.Referencia);
             Assert.Equal(DateTime.Today, produto.DataDoCadastro.Date);
+        }
+
+        [Fact]
+        public void MapeamentoSemIdentidadeQuandoPedido()
+        {
+            Func<bool, StoreGeneratedPattern> padraoDoId = semIdentidade =>
+            {
+                var construtor = new DbModelBuilder();
+                construtor.Configurations.Add(new MapEmpresa(semIdentidade));
+                return construtor.Build(new DbProviderInfo("System.Data.SqlClient", "2008")).StoreModel.EntityTypes.Single().KeyProperties.Single().StoreGeneratedPattern;
+            };
+            Assert.Equal(StoreGeneratedPattern.Identity, padraoDoId(false));
+            Assert.Equal(StoreGeneratedPattern.None, padraoDoId(true));
         }
 
         [Fact]

@@ -79,6 +79,12 @@ namespace RENVAVEX.Tests
                     mensagens.Clear();
                 }
 
+                // O servidor responde, mas o arquivo não existe (404): o download falhou.
+                using (var servidor = new ServidorLocal("-m http.server {porta} --bind 127.0.0.1 --directory " + origem.FullName))
+                    Assert.False(ServicoDownload.RealizaDownloadDeArquivo(servidor.Endereco + "/inexistente.zip", destino.FullName + "/", "inexistente.zip"));
+                Assert.Contains("404", ServicoDownload.erro);
+                lock (mensagens) mensagens.Clear();
+
                 Assert.False(ServicoDownload.RealizaDownloadDeArquivo("http://servidor-inexistente.invalid/atualizacao.zip", destino.FullName + "/", "outro.zip"));
                 Assert.Equal("Falha no Processo de Download do Arquivo outro.zipO link fornecido para download não está ativo.", mensagens.Single().Mensagem);
             }

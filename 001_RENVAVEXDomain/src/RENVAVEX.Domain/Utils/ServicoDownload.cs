@@ -11,7 +11,7 @@ namespace RENVAVEX.Domain.Utils
         private static readonly WebClient webClient = new WebClient();
         public static bool webClientOcupado = webClient.IsBusy;
 
-        public static string erro = string.Empty;
+        public static volatile string erro = string.Empty;
         public static string nomeArquivoAtual;
 
         /// <summary>
@@ -42,11 +42,12 @@ namespace RENVAVEX.Domain.Utils
                     webClient.DownloadProgressChanged -= ProgressoDownload;
                     webClient.DownloadFileCompleted += DownloadCompleto;
                     webClient.DownloadProgressChanged += ProgressoDownload;
+                    erro = null;
                     webClient.DownloadFileAsync(new Uri(caminhoParaDownload), caminhoParaGravacao);
-                    while (webClient.IsBusy)
+                    while (webClient.IsBusy || erro == null)
                     {
                     }
-                    retorno = true;
+                    retorno = erro == string.Empty;
                 }
                 else
                 {
@@ -114,6 +115,7 @@ namespace RENVAVEX.Domain.Utils
             //Dispara Atualização para tela de Progresso
             var msg = new ServicoMensagensEventArgs { Mensagem = "" };
             onMensagemRecebida(null, msg);
+            erro = e.Error == null ? string.Empty : e.Error.Message;
         }
 
         public class ServicoMensagensEventArgs : EventArgs

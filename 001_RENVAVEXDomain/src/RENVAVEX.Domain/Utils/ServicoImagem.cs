@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -33,8 +34,8 @@ namespace RENVAVEX.Domain.Utils
         {
             if (originalImage == null) return null;
 
-            if (originalImage.Width <= newSize)
-                newSize = originalImage.Width;
+            if (Math.Max(originalImage.Width, originalImage.Height) <= newSize)
+                newSize = Math.Max(originalImage.Width, originalImage.Height);
 
             var newHeight = originalImage.Height * newSize / originalImage.Width;
             if (newHeight > newSize)

@@ -1,5 +1,6 @@
 using RENVAVEX.Domain.Entidades;
 using RENVAVEX.Domain.Enums;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity.ModelConfiguration;
 
 namespace RENVAVEX.Repositorio.Mapeamentos
@@ -17,6 +18,8 @@ namespace RENVAVEX.Repositorio.Mapeamentos
         {
             #region ID
             this.HasKey(t => t.Id);    // A classe do framework toda também faz isso, por padrão tem que definir a chave!
+            if (disableIdentity)
+                this.Property(t => t.Id).HasDatabaseGeneratedOption(DatabaseGeneratedOption.None);
             #endregion
 
             #region Mapeando a data de remoção

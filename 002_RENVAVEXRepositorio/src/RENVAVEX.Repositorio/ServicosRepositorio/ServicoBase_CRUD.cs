@@ -205,17 +205,19 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             {
                 context.Configuration.ValidateOnSaveEnabled = false;
 
+                var ListaClonada = new List<T>();
                 foreach (var RegistroOriginal in ListaRegistro)
                 {
                     DetachLocal(p => p.Id == RegistroOriginal.Id);
 
                     var Registro = ObjectCopier.Clone(RegistroOriginal);
+                    ListaClonada.Add(Registro);
                     var entity = context.Entry(Registro);
                     if (entity.State == EntityState.Detached)
                         context.Set<T>().Attach(Registro);
                 }
 
-                context.Set<T>().RemoveRange(ListaRegistro);
+                context.Set<T>().RemoveRange(ListaClonada);
                 context.SaveChanges();
                 context.ClearCache();
                 contexto.ClearCache();
@@ -234,6 +236,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
         {
             using (var transactionScope = contexto.Database.Connection.ConnectionString.Contains(".sdf;") ? ParametrosGlobaisDomain.TransactionLocal : ParametrosGlobaisDomain.TransactionSQLServer)
             {
+                var ValidateOnSaveEnabled = contexto.Configuration.ValidateOnSaveEnabled;
                 try
                 {
                     contexto.Configuration.ValidateOnSaveEnabled = false;
@@ -256,6 +259,10 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                 catch (Exception)
                 {
                     throw;
+                }
+                finally
+                {
+                    contexto.Configuration.ValidateOnSaveEnabled = ValidateOnSaveEnabled;
                 }
             }
         }
@@ -324,7 +331,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             }
             finally
             {
-                if (!contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
                     context.Dispose();
             }
         }
@@ -392,7 +399,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                 }
                 finally
                 {
-                    if (!contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                    if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
                         context.Dispose();
                 }
             }
@@ -458,7 +465,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             }
             finally
             {
-                if (!contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
                     context.Dispose();
             }
         }
@@ -507,7 +514,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             }
             finally
             {
-                if (!contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
                     context.Dispose();
             }
         }

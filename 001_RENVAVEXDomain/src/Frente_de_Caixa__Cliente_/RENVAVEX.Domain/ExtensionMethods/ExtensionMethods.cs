@@ -211,10 +211,7 @@ namespace System
 
         public static int ToInt32ArredondandoSemprePraCima(this double valor)
         {
-            if (Math.Abs(valor) - Math.Truncate(valor) < 0.5)
-                return Convert.ToInt32(Math.Round(Convert.ToDouble(valor + 0.0051), 0));
-            else
-                return Convert.ToInt32(Math.Round(Convert.ToDouble(valor), 0));
+            return Convert.ToInt32(Math.Ceiling(valor));
         }
 
         public static double ToDouble(this String valor)
@@ -402,7 +399,7 @@ namespace System
             return Encoding.UTF8.GetBytes(str);
         }
 
-        public static string ToString(this byte[] bytes)
+        public static string ToStringUTF8(this byte[] bytes)
         {
             return Encoding.UTF8.GetString(bytes);
         }

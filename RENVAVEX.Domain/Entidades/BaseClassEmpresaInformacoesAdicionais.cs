@@ -36,26 +36,26 @@ namespace RENVAVEX.Domain.Entidades
                 //Check if there is no properties
                 if (geral.Count == 0)
                 {
-                    dynamic _bAlt = new ExpandoObject();
-                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
-                    _dicAlt.Add(propriedade, valor);
-                    dynamic _b = new ExpandoObject();
-                    var _dic = (IDictionary<String, Object>)_b;
-                    _dic.Add(GrupoJson, _bAlt);
+                    dynamic objPropriedade = new ExpandoObject();
+                    var dicPropriedade = (IDictionary<String, Object>)objPropriedade;
+                    dicPropriedade.Add(propriedade, valor);
+                    dynamic objGrupo = new ExpandoObject();
+                    var dicGrupo = (IDictionary<String, Object>)objGrupo;
+                    dicGrupo.Add(GrupoJson, objPropriedade);
 
-                    geral = JObject.FromObject(_b);
+                    geral = JObject.FromObject(objGrupo);
                 }
                 //Check if has the property of json
                 else if (geral.SelectToken(GrupoJson ?? "") == null)
                 {
-                    dynamic _bAlt = new ExpandoObject();
-                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
-                    _dicAlt.Add(propriedade, valor);
-                    dynamic _b = new ExpandoObject();
-                    var _dic = (IDictionary<String, Object>)_b;
-                    _dic.Add(GrupoJson, _bAlt);
+                    dynamic objPropriedade = new ExpandoObject();
+                    var dicPropriedade = (IDictionary<String, Object>)objPropriedade;
+                    dicPropriedade.Add(propriedade, valor);
+                    dynamic objGrupo = new ExpandoObject();
+                    var dicGrupo = (IDictionary<String, Object>)objGrupo;
+                    dicGrupo.Add(GrupoJson, objPropriedade);
 
-                    geral.Merge(JObject.FromObject(_b));
+                    geral.Merge(JObject.FromObject(objGrupo));
                 }
                 //Check if has the property of property json
                 else if (geral.SelectToken(GrupoJson + "." + propriedade) == null)

@@ -485,10 +485,10 @@ namespace System
             {
                 valor *= 100;
             }
-            string strCentavos = valor.ToString("000");
-            int cenAux = Convert.ToInt32(strCentavos.Substring(0, 1));
-            int dezAux = Convert.ToInt32(strCentavos.Substring(1, 1));
-            int uniAux = Convert.ToInt32(strCentavos.Substring(2, 1));
+            string strParte = valor.ToString("000");
+            int cenAux = Convert.ToInt32(strParte.Substring(0, 1));
+            int dezAux = Convert.ToInt32(strParte.Substring(1, 1));
+            int uniAux = Convert.ToInt32(strParte.Substring(2, 1));
             if (cenAux == 1) strValor += (dezAux + uniAux) == 0 ? "CEM" : "CENTO";
             else if (cenAux == 2) strValor += "DUZENTOS";
             else if (cenAux == 3) strValor += "TREZENTOS";
@@ -521,9 +521,9 @@ namespace System
             else if (dezAux == 8) strValor += (cenAux > 0 ? " E " : string.Empty) + "OITENTA";
             else if (dezAux == 9) strValor += (cenAux > 0 ? " E " : string.Empty) + "NOVENTA";
 
-            if (strCentavos.Substring(1, 1) != "1" & uniAux != 0 & strValor != string.Empty) strValor += " E ";
+            if (strParte.Substring(1, 1) != "1" & uniAux != 0 & strValor != string.Empty) strValor += " E ";
 
-            if (strCentavos.Substring(1, 1) != "1")
+            if (strParte.Substring(1, 1) != "1")
                 if (uniAux == 1) strValor += "UM";
                 else if (uniAux == 2) strValor += "DOIS";
                 else if (uniAux == 3) strValor += "TRÊS";

@@ -67,8 +67,8 @@ namespace RENVAVEX.Domain.Utils
 
                 obterEnderecoCepResponse retorno = ConvertFromXml<obterEnderecoCepResponse>(retornoServico);
 
-                var listaRasultado = retorno.Items[0] as obterEnderecoCepResponseReturn;
-                if (listaRasultado == null || listaRasultado.responseCode == "-1") return null;
+                var resultado = retorno.Items[0] as obterEnderecoCepResponseReturn;
+                if (resultado == null || resultado.responseCode == "-1") return null;
 
                 foreach (var endereco in retorno.Items)
                     foreach (var enderecoCep in (endereco as obterEnderecoCepResponseReturn).cep)
@@ -140,8 +140,8 @@ namespace RENVAVEX.Domain.Utils
         private static T ConvertFromXml<T>(string xml)
         {
             XmlSerializer xmlS = new XmlSerializer(typeof(T));
-            StringReader sw = new StringReader(xml);
-            var xmlO = (T)xmlS.Deserialize(sw);
+            StringReader leitor = new StringReader(xml);
+            var xmlO = (T)xmlS.Deserialize(leitor);
             return xmlO;
         }
 

@@ -43,9 +43,9 @@ namespace RENVAVEX.Domain.Utils
 
             if (listaDeEmailsCc != null)
             {
-                foreach (var emailBcc in listaDeEmailsCc)
+                foreach (var emailCc in listaDeEmailsCc)
                 {
-                    msg.CC.Add(new MailAddress(emailBcc));
+                    msg.CC.Add(new MailAddress(emailCc));
                 }
             }
             if (listaDeEmailsBcc != null)

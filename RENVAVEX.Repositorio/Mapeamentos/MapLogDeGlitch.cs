@@ -16,7 +16,7 @@ namespace RENVAVEX.Repositorio.Mapeamentos
             this.Property(t => t.StackTrace);
             this.Property(t => t.Source);
             this.Property(t => t.ErroCompleto);
-            this.Ignore(T => T.DataArquivado);
+            this.Ignore(t => t.DataArquivado);
         }
     }
 }

@@ -322,8 +322,7 @@ Tel.: (00) 0.0000 - 0000 - www.belvedex.example"
         {
             using (var rk = Registry.CurrentUser.CreateSubKey("RENVAVEX"))
             {
-                object valor = rk?.GetValue(chave);
-                return valor;
+                return rk?.GetValue(chave);
             }
         }
 

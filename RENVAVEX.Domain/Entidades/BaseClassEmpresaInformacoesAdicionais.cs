@@ -23,7 +23,7 @@ namespace RENVAVEX.Domain.Entidades
 
                 return resultado.Value<object>();
             }
-            catch (Exception e) { return null; }
+            catch (Exception) { return null; }
         }
 
         public void SetValue(string GrupoJson, string propriedade, object valor)
@@ -60,10 +60,6 @@ namespace RENVAVEX.Domain.Entidades
                 //Check if has the property of property json
                 else if (geral.SelectToken(GrupoJson + "." + propriedade) == null)
                 {
-                    dynamic _bAlt = new ExpandoObject();
-                    var _dicAlt = (IDictionary<String, Object>)_bAlt;
-                    _dicAlt.Add(propriedade, valor);
-
                     geral.SelectToken(GrupoJson ?? "")[propriedade] = (dynamic)valor;
                 }
                 else

@@ -189,7 +189,7 @@ namespace System
 
         public static decimal Arredondar(this decimal valor, int casas) {
             double result = Convert.ToDouble(valor);
-            return Convert.ToDecimal(Math.Round(Convert.ToDouble(result), casas));
+            return Convert.ToDecimal(Math.Round(result, casas));
         }
 
         public static int ToInt32Arredondando(this decimal valor)
@@ -200,7 +200,7 @@ namespace System
 
         public static int ToInt32Arredondando(this double valor)
         {
-            return Convert.ToInt32(Math.Round(Convert.ToDouble(valor), 0));
+            return Convert.ToInt32(Math.Round(valor, 0));
         }
 
         public static int ToInt32ArredondandoSemprePraCima(this decimal valor)
@@ -235,7 +235,7 @@ namespace System
             {
                 Decimal.TryParse(valor, out result);
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 return Decimal.Zero;
             }
@@ -245,8 +245,7 @@ namespace System
 
         public static Decimal ToDecimalArredondando(this Decimal valor, int casasDecimais)
         {
-            var x = Math.Round(valor, casasDecimais);
-            return x;
+            return Math.Round(valor, casasDecimais);
         }
 
         public static Decimal ToDecimalCapado(this Decimal valor, int casasDecimais)
@@ -304,7 +303,7 @@ namespace System
                 String valorPoint = valor.Replace(".", ",");
                 Decimal.TryParse(valorPoint, out result);
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 return Decimal.Zero;
             }
@@ -576,7 +575,7 @@ namespace System
         public static string ToStringTextoFormatadoComEspacos(this string Texto, int TamanhoTotalDoCampo)
         {
             if (Texto != null)
-                return Texto.ToString().PadRight(TamanhoTotalDoCampo, Convert.ToChar(" "));
+                return Texto.PadRight(TamanhoTotalDoCampo, Convert.ToChar(" "));
             else
                 return "".PadRight(TamanhoTotalDoCampo, Convert.ToChar(" "));
         }
@@ -831,11 +830,11 @@ namespace System
             {
                 if (Texto.Length <= TamanhoTotalDoCampo)
                 {
-                    return Texto.ToString().PadRight(TamanhoTotalDoCampo, Convert.ToChar(" "));
+                    return Texto.PadRight(TamanhoTotalDoCampo, Convert.ToChar(" "));
                 }
                 else
                 {
-                    return Texto.ToString().Remove(TamanhoTotalDoCampo);
+                    return Texto.Remove(TamanhoTotalDoCampo);
                 }
             }
             else

@@ -42,9 +42,7 @@ namespace RENVAVEX.Domain.Utils
                     }
                 };
 
-                var retorno = new obterEnderecoCepResponse { Items = new object[] { obterEnderecoCepResponseReturn } };
-
-                return retorno;
+                return new obterEnderecoCepResponse { Items = new object[] { obterEnderecoCepResponseReturn } };
             }
             catch (Exception)
             {
@@ -141,8 +139,7 @@ namespace RENVAVEX.Domain.Utils
         {
             XmlSerializer xmlS = new XmlSerializer(typeof(T));
             StringReader leitor = new StringReader(xml);
-            var xmlO = (T)xmlS.Deserialize(leitor);
-            return xmlO;
+            return (T)xmlS.Deserialize(leitor);
         }
 
         public static string ConverterEstadoEmSigla(string Estado)

@@ -93,7 +93,7 @@ namespace RENVAVEX.Repositorio.Repositorio
             try
             {
                 //Tentara fazer um select comum, se passar não faz nada..
-                var qtd = new ServicoDominio(contexto).GetTotal(p => p.Id > 0);
+                new ServicoDominio(contexto).GetTotal(p => p.Id > 0);
             }
             catch (InvalidOperationException ex)
             {
@@ -116,7 +116,7 @@ namespace RENVAVEX.Repositorio.Repositorio
                         //Essa parte so roda quando da um exception acima ao fazer a atualização com o Migrations Update padrão.
 
                         var scriptador = new MigratorScriptingDecorator(new DbMigrator(new MigrationConfiguration(true)));
-                        var script = scriptador.ScriptUpdate(null, null);
+                        scriptador.ScriptUpdate(null, null);
 
                         DbMigrator migrator = new DbMigrator(new MigrationConfiguration(true));
                         try
@@ -140,8 +140,7 @@ namespace RENVAVEX.Repositorio.Repositorio
                 if (SplashScreenManager.Default != null && SplashScreenManager.Default.IsSplashFormVisible)
                     SplashScreenManager.Default.SetWaitFormDescription("Ajustando a performace do banco...");
 
-                var SqlCeEngine = new SqlCeEngine(contexto.Database.Connection.ConnectionString);
-                SqlCeEngine.Shrink();
+                new SqlCeEngine(contexto.Database.Connection.ConnectionString).Shrink();
             }
 
             return true;

@@ -83,13 +83,11 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
 
         public virtual IQueryable<T> BuscarPorExpressao(Expression<Func<T, bool>> predicate)
         {
-            var entityList = contexto.Set<T>().AsNoTracking().Where(predicate);
-            return entityList;
+            return contexto.Set<T>().AsNoTracking().Where(predicate);
         }
         public int GetTotal(Expression<Func<T, bool>> predicate)
         {
-            var total = contexto.Set<T>().AsNoTracking().Count(predicate);
-            return total;
+            return contexto.Set<T>().AsNoTracking().Count(predicate);
         }
 
         #endregion Métodos Buscar

@@ -160,11 +160,10 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
 
         public List<Cobranca> BuscaTodosDaPessoa(int idPessoa)
         {
-            List<Cobranca> retorno = contexto.Cobrancas.AsNoTracking()
+            return contexto.Cobrancas.AsNoTracking()
                                                 .Where(p => p.Pessoa_ID == idPessoa)
                                                 .OrderByDescending(p => p.DataDaEmissao)
                                                 .ToList();
-            return retorno;
         }
 
         public List<CobrancaGrid> BuscaTodosParaGrid(int idEmpresa)

@@ -57,11 +57,10 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
 
         public List<Cobranca_Parcela> BuscaTodosDaCobranca(int idCobranca)
         {
-            var retorno = contexto.Cobranca_Parcelas.AsNoTracking()
+            return contexto.Cobranca_Parcelas.AsNoTracking()
                                 .Where(p => p.Cobranca_ID == idCobranca)
                                 .OrderBy(p => p.DataDeVencimento)
                                 .ToList();
-            return retorno;
         }
     }
 }

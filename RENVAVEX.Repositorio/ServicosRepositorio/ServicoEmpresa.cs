@@ -75,9 +75,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             IQueryable<Empresa> registros = contexto.Empresas.AsNoTracking().
                 Where(p => p.IndicadorBloqueado == false);
 
-            var registrosOrdenados = registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
-
-            return registrosOrdenados;
+            return registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
         }
 
         public List<EmpresaCombo> BuscaTodosCombo()
@@ -98,17 +96,13 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                         }
                     );
 
-            var registrosOrdenados = registros.OrderBy(p => p.RazaoSocial).ToList();
-
-            return registrosOrdenados;
+            return registros.OrderBy(p => p.RazaoSocial).ToList();
         }
 
         public List<Empresa> BuscaTodosPorEmpresa()
         {
             IQueryable<Empresa> registros = contexto.Empresas.AsNoTracking();
-            var registrosOrdenados = registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
-
-            return registrosOrdenados;
+            return registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
         }
     }
 }

@@ -120,9 +120,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             IQueryable<Pessoa> registros = contexto.Pessoas.AsNoTracking().
                 Where(p => p.Empresa_ID == idEmpresa);
 
-            var registrosOrdenados = registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
-
-            return registrosOrdenados;
+            return registros.OrderBy(p => p.NomeCompletoRazaoSocial).ToList();
         }
 
         public Pessoa BuscaPorDocumentoDaEmpresa(int idEmpresa, string cpfcnpj)
@@ -137,7 +135,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                 Where(p => p.Empresa_ID == idEmpresa).
                 OrderBy(p => p.NomeCompletoRazaoSocial);
 
-            var registros = registrosOrdenados.
+            return registrosOrdenados.
                 Select<Pessoa, PessoaCombo>
                 (p =>
                     new PessoaCombo
@@ -148,8 +146,6 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                         NomeCompletoRazaoSocial = p.NomeCompletoRazaoSocial
                     }
                 ).ToList();
-
-            return registros;
         }
 
         public List<string> RetornaItensComboCidade()

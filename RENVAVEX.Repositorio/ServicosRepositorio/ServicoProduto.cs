@@ -80,7 +80,7 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
         {
             IQueryable<Produto> registros = contexto.Produtos.AsNoTracking().Where(p => p.Empresa_ID == idEmpresa);
 
-            var registrosGrid = registros
+            return registros
                 .Select<Produto, ProdutoGrid>
                 (p =>
                     new ProdutoGrid
@@ -102,15 +102,13 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                         DescricaoAdicional = p.DescricaoAdicional
                     }
                 ).OrderBy(p => p.Descricao).ToList();
-
-            return registrosGrid;
         }
 
         public List<ProdutoCombo> BuscaTodosParaCombo(int idEmpresa)
         {
             IQueryable<Produto> registros = contexto.Produtos.AsNoTracking().Where(p => p.Empresa_ID == idEmpresa);
 
-            var registrosCombo = registros
+            return registros
                 .Select<Produto, ProdutoCombo>
                 (p =>
                     new ProdutoCombo
@@ -121,8 +119,6 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                         Referencia = p.Referencia
                     }
                 ).OrderBy(p => p.Descricao).ToList();
-
-            return registrosCombo;
         }
 
         public List<string> RetornaItensComboCategoria()

@@ -75,7 +75,7 @@ namespace RENVAVEX.Domain.Entidades
             catch (Exception e)
             {
                 Console.WriteLine(e);
-
+                throw;
             }
         }
     }    

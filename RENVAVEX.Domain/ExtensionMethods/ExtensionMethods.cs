@@ -188,8 +188,7 @@ namespace System
         }
 
         public static decimal Arredondar(this decimal valor, int casas) {
-            double result = Convert.ToDouble(valor);
-            return Convert.ToDecimal(Math.Round(result, casas));
+            return Math.Round(valor, casas);
         }
 
         public static int ToInt32Arredondando(this decimal valor)
@@ -604,13 +603,13 @@ namespace System
             strRetorno = strRetorno.Replace("â", "a");
             strRetorno = strRetorno.Replace("É", "E");
             strRetorno = strRetorno.Replace("é", "e");
-            strRetorno = strRetorno.Replace("È", "e");
+            strRetorno = strRetorno.Replace("È", "E");
             strRetorno = strRetorno.Replace("è", "e");
             strRetorno = strRetorno.Replace("Ê", "E");
             strRetorno = strRetorno.Replace("ê", "e");
             strRetorno = strRetorno.Replace("Í", "I");
             strRetorno = strRetorno.Replace("í", "i");
-            strRetorno = strRetorno.Replace("Ì", "i");
+            strRetorno = strRetorno.Replace("Ì", "I");
             strRetorno = strRetorno.Replace("ì", "i");
             strRetorno = strRetorno.Replace("Î", "I");
             strRetorno = strRetorno.Replace("î", "i");

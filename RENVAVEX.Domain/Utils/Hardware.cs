@@ -70,10 +70,12 @@ namespace RENVAVEX.Domain.Utils
         {
             try
             {
-                var disk = new ManagementObject("win32_logicaldisk.deviceid=\"c:\"");
-                disk.Get();
+                using (var disk = new ManagementObject("win32_logicaldisk.deviceid=\"c:\""))
+                {
+                    disk.Get();
 
-                return disk["VolumeSerialNumber"].ToString();
+                    return disk["VolumeSerialNumber"].ToString();
+                }
             }
             catch (Exception)
             {
@@ -132,7 +134,8 @@ namespace RENVAVEX.Domain.Utils
                         continue;
                     try
                     {
-                        var ip = adapter.GetIPProperties().UnicastAddresses[1].Address.ToString();
+                        var enderecos = adapter.GetIPProperties().UnicastAddresses;
+                        var ip = enderecos[enderecos.Count > 1 ? 1 : 0].Address.ToString();
                         ipsAddresses.Add(ip);
                     }
                     catch (Exception)
@@ -154,11 +157,13 @@ namespace RENVAVEX.Domain.Utils
         {
             try
             {
-                var searcher = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_Processor");
-
-                foreach (var queryObj in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_Processor"))
+                using (var processadores = searcher.Get())
                 {
-                    return queryObj["Name"].ToString().Length > 100 ? queryObj["Name"].ToString().Substring(0, 100) : queryObj["Name"].ToString();
+                    foreach (var queryObj in processadores)
+                    {
+                        return queryObj["Name"].ToString().Length > 100 ? queryObj["Name"].ToString().Substring(0, 100) : queryObj["Name"].ToString();
+                    }
                 }
             }
             catch (Exception)

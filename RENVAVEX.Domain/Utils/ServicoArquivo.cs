@@ -38,10 +38,13 @@ namespace RENVAVEX.Domain.Utils
         {
             try
             {
-                var file = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-                MD5 md5 = new MD5CryptoServiceProvider();
-                var retVal = md5.ComputeHash(file);
-                file.Close();
+                byte[] retVal;
+                using (var file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                using (MD5 md5 = new MD5CryptoServiceProvider())
+                {
+                    retVal = md5.ComputeHash(file);
+                    file.Close();
+                }
 
                 var sb = new StringBuilder();
                 for (var i = 0; i < retVal.Length; i++)

@@ -21,9 +21,9 @@ namespace RENVAVEX.Domain.Utils
                     return null;
                 }
                 string url = string.Format("https://viacep.com.br/ws/{0}/json/", cep);
-                var client = new WebClient { Encoding = Encoding.GetEncoding("UTF-8") };
-
-                string retornoServico = client.DownloadString(url);
+                string retornoServico;
+                using (var client = new WebClient { Encoding = Encoding.GetEncoding("UTF-8") })
+                    retornoServico = client.DownloadString(url);
 
                 dynamic objeto = JsonConvert.DeserializeObject(retornoServico);
 
@@ -59,9 +59,9 @@ namespace RENVAVEX.Domain.Utils
                     return null;
                 }
                 string url = string.Format("http://grepcep.com/callws.do?token={0}&cep={1}&style=xml", Token, cep);
-                var client = new WebClient { Encoding = Encoding.GetEncoding("UTF-8") };
-
-                string retornoServico = client.DownloadString(url);
+                string retornoServico;
+                using (var client = new WebClient { Encoding = Encoding.GetEncoding("UTF-8") })
+                    retornoServico = client.DownloadString(url);
 
                 obterEnderecoCepResponse retorno = ConvertFromXml<obterEnderecoCepResponse>(retornoServico);
 
@@ -87,7 +87,9 @@ namespace RENVAVEX.Domain.Utils
                 var retorno = new List<cep>();
 
                 string url = @"http://www.buscacep.correios.com.br/servicos/dnec/consultaEnderecoAction.do?cfm=1&Metodo=listaLogradouro&TipoConsulta=relaxation&StartRow=1&EndRow=10&semelhante=N&TipoCep=ALL&relaxation=" + cep;
-                string html = new WebClient().DownloadString(url);
+                string html;
+                using (var client = new WebClient())
+                    html = client.DownloadString(url);
 
                 var matches = Regex.Matches(html, @"<tr bgcolor=""#ECF3F6""[^>]*>.*?<td[^>]*>.*?</tr>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -101,7 +103,7 @@ namespace RENVAVEX.Domain.Utils
                     cepA.cidade = innerMatches[2].Value.Replace("<td width=\"140\" style=\"padding: 2px\">", "").Replace("</td>", "");
                     cepA.uf = innerMatches[3].Value.Replace("<td width=\"25\" style=\"padding: 2px\">", "").Replace("</td>", "");
                     cepA.cep1 = innerMatches[4].Value.Replace("<td width=\"65\" style=\"padding: 2px\">", "").Replace("</td>", "");
-                    cepA.estado = ConverterEstadoEmSigla(cepA.uf);
+                    cepA.estado = ConverterSiglaEmEstado(cepA.uf);
 
                     retorno.Add(cepA);
                 }
@@ -230,6 +232,13 @@ namespace RENVAVEX.Domain.Utils
                 default:
                     return string.Empty;
             }
+        }
+
+        private static string ConverterSiglaEmEstado(string Sigla)
+        {
+            var estados = new[] { "Acre", "Alagoas", "Amapá", "Amazonas", "Bahia", "Ceará", "Distrito Federal", "Espírito Santo", "Goiás", "Maranhão", "Mato Grosso", "Mato Grosso do Sul", "Minas Gerais", "Pará",
+                                  "Paraíba", "Paraná", "Pernambuco", "Piauí", "Rio de Janeiro", "Rio Grande do Norte", "Rio Grande do Sul", "Rondônia", "Roraima", "Santa Catarina", "São Paulo", "Sergipe", "Tocantins" };
+            return estados.FirstOrDefault(estado => ConverterEstadoEmSigla(estado) == Sigla) ?? string.Empty;
         }
     }
 }

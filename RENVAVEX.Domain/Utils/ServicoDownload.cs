@@ -9,7 +9,7 @@ namespace RENVAVEX.Domain.Utils
     {
         #region Atributos
         private static readonly WebClient webClient = new WebClient();
-        public static bool webClientOcupado = webClient.IsBusy;
+        public static bool webClientOcupado => webClient.IsBusy;
 
         public static volatile string erro = string.Empty;
         public static string nomeArquivoAtual;

@@ -74,7 +74,9 @@ namespace RENVAVEX.Domain.Utils
             client.EnableSsl = _configuracao.EmailConexaoSegura;
             client.Credentials = new System.Net.NetworkCredential(_configuracao.EmailLogin, _configuracao.EmailSenha);
             client.DeliveryMethod = SmtpDeliveryMethod.Network;
-            client.Send(msg);
+            using (msg)
+            using (client)
+                client.Send(msg);
         }
     }
 }

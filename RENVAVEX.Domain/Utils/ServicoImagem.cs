@@ -11,23 +11,25 @@ namespace RENVAVEX.Domain.Utils
         {
             if (imagem == null) return false;
 
-            var bmp = new Bitmap(imagem);
-            var imgData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            var imgPtr = (byte*)imgData.Scan0;
-            for (var i = 0; i < bmp.Width; i++)
+            using (var bmp = new Bitmap(imagem))
             {
-                for (var j = 0; j < bmp.Height; j++)
+                var imgData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                var imgPtr = (byte*)imgData.Scan0;
+                for (var i = 0; i < bmp.Width; i++)
                 {
-                    var lf = i * 4 + j * imgData.Stride + 3;
-                    if (imgPtr[lf] != 255)
+                    for (var j = 0; j < bmp.Height; j++)
                     {
-                        bmp.UnlockBits(imgData);
-                        return true;
+                        var lf = i * 4 + j * imgData.Stride + 3;
+                        if (imgPtr[lf] != 255)
+                        {
+                            bmp.UnlockBits(imgData);
+                            return true;
+                        }
                     }
                 }
+                bmp.UnlockBits(imgData);
+                return false;
             }
-            bmp.UnlockBits(imgData);
-            return false;
         }
 
         public static Image ResizeImage(int newSize, Image originalImage)

@@ -23,6 +23,7 @@ namespace RENVAVEX.Tests
         public void ArredondaECapa()
         {
             Assert.Equal(2.35m, 2.346m.Arredondar(2));
+            Assert.Equal(1.02m, 1.015m.Arredondar(2));
             Assert.Equal(2.34m, 2.3499m.ToDecimalCapado(2));
             Assert.Equal(2.3m, 2.3m.ToDecimalCapado(2));
             Assert.Equal(2, 1.6m.ToInt32Arredondando());

@@ -36,5 +36,12 @@ namespace RENVAVEX.Tests
             Assert.Null(new Embalagem { InformacoesAdicionaisJSON = "{\"Etiqueta\":{}}" }.GetValue("Etiqueta", "Largura"));
             Assert.Null(new Embalagem { InformacoesAdicionaisJSON = "não é json" }.GetValue("Etiqueta", "Largura"));
         }
+
+        [Fact]
+        public void GravarSobreJsonInvalidoFalha()
+        {
+            Assert.ThrowsAny<Exception>(() => new Embalagem { InformacoesAdicionaisJSON = "não é json" }.SetValue("Etiqueta", "Largura", 100));
+            Assert.ThrowsAny<Exception>(() => new Embalagem { InformacoesAdicionaisJSON = "{\"Etiqueta\":5}" }.SetValue("Etiqueta", "Largura", 100));
+        }
     }
 }

@@ -25,8 +25,8 @@ namespace RENVAVEX.Tests
                 try
                 {
                     var correios = ServicoCorreios.ConsultaCEP("30130010").Single();
-                    Assert.Equal("Praça Sete de Setembro|Centro|Belo Horizonte|MG|30130010",
-                        string.Join("|", correios.logradouro, correios.bairro, correios.cidade, correios.uf, correios.cep1));
+                    Assert.Equal("Praça Sete de Setembro|Centro|Belo Horizonte|MG|Minas Gerais|30130010",
+                        string.Join("|", correios.logradouro, correios.bairro, correios.cidade, correios.uf, correios.estado, correios.cep1));
 
                     var grepCEP = ServicoCorreios.ConsultaCEP("20040020", "token").Single();
                     Assert.Equal("Rua da Assembleia|Rio de Janeiro|Rio de Janeiro|RJ",
@@ -62,7 +62,8 @@ namespace RENVAVEX.Tests
             File.WriteAllBytes(Path.Combine(origem.FullName, "atualizacao.zip"), conteudo);
 
             var mensagens = new List<ServicoDownload.ServicoMensagensEventArgs>();
-            EventHandler<ServicoDownload.ServicoMensagensEventArgs> ouvinte = (s, e) => { lock (mensagens) mensagens.Add(e); };
+            var ocupadoNoProgresso = false;
+            EventHandler<ServicoDownload.ServicoMensagensEventArgs> ouvinte = (s, e) => { lock (mensagens) { mensagens.Add(e); ocupadoNoProgresso |= e.progressoDownloadBar != null && ServicoDownload.webClientOcupado; } };
             ServicoDownload.msgDisparadaServicoComunicacaoWeb += ouvinte;
             try
             {
@@ -75,6 +76,8 @@ namespace RENVAVEX.Tests
                 {
                     Assert.Equal("Realizando download de Arquivoatualizacao.zip", mensagens.First().Mensagem);
                     Assert.Contains(mensagens, m => m.Mensagem == "Fazendo download do arquivo atualizacao.zip" && m.progressoDownloadBar.BytesReceived > 0);
+                    Assert.True(ocupadoNoProgresso);
+                    Assert.False(ServicoDownload.webClientOcupado);
                     Assert.Equal("", mensagens.Last().Mensagem);
                     mensagens.Clear();
                 }

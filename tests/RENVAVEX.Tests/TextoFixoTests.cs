@@ -37,6 +37,7 @@ namespace RENVAVEX.Tests
         public void TiraAcentos()
         {
             Assert.Equal("Acao Impar no Sao Joao", "Ação Ímpar nº São João".ToUTF8());
+            Assert.Equal("Era Italo", "Èra Ìtalo".ToUTF8());
             Assert.Equal("Pecas", "  Peças ".ToUTF8ComTrim());
             Assert.Null(((string)null).ToUTF8());
         }

@@ -46,8 +46,8 @@ namespace RENVAVEX.Repositorio.Repositorio
         /// </summary>
         public static void CriaBanco(string connectionString = null)
         {
-            var contexto = new ContextoEF(connectionString ?? ParametrosGlobaisDomain.ConnectionString);
-            contexto.Database.CreateIfNotExists();
+            using (var contexto = new ContextoEF(connectionString ?? ParametrosGlobaisDomain.ConnectionString))
+                contexto.Database.CreateIfNotExists();
         }
 
         /// <summary>

@@ -176,6 +176,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                 finally
                 {
                     context.Configuration.ValidateOnSaveEnabled = ValidateOnSaveEnabled;
+                    if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                        context.Dispose();
                 }
             }
         }
@@ -227,6 +229,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             finally
             {
                 context.Configuration.ValidateOnSaveEnabled = ValidateOnSaveEnabled;
+                if (!IndicadorContextoAlternativo && !contexto.Database.Connection.ConnectionString.Contains(".sdf;"))
+                    context.Dispose();
             }
         }
 
@@ -357,9 +361,11 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
             {
                 try
                 {
+                    var ListaClonada = new List<T>();
                     foreach (var RegistroOriginal in ListaDeRegistro)
                     {
                         var Registro = ObjectCopier.Clone(RegistroOriginal);
+                        ListaClonada.Add(Registro);
                         var propertyInfos = Registro.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
                         foreach (var propertyInfo in propertyInfos.Where(p => p.CanWrite))
                         {
@@ -386,6 +392,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                         }
                     }
                     context.SaveChanges();
+                    for (var i = 0; i < ListaClonada.Count; i++)
+                        ListaDeRegistro[i].Id = ListaClonada[i].Id;
 
                     transactionScope.Complete();
                     context.ClearCache();
@@ -424,9 +432,11 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
 
             try
             {
+                var ListaClonada = new List<T>();
                 foreach (var RegistroOriginal in ListaDeRegistro)
                 {
                     var Registro = ObjectCopier.Clone(RegistroOriginal);
+                    ListaClonada.Add(Registro);
                     var propertyInfos = Registro.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
                     foreach (var propertyInfo in propertyInfos.Where(p => p.CanWrite))
                     {
@@ -454,6 +464,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
                 }
 
                 context.SaveChanges();
+                for (var i = 0; i < ListaClonada.Count; i++)
+                    ListaDeRegistro[i].Id = ListaClonada[i].Id;
                 context.ClearCache();
                 contexto.ClearCache();
             }

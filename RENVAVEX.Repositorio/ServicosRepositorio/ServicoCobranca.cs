@@ -51,6 +51,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
         public override void Excluir(int IDRegistro)
         {
             Cobranca Registro = this.BuscaPorID(IDRegistro);
+            if (Registro == null)
+                return;
             List<Cobranca_Parcela> listaCP = new ServicoCobranca_Parcela().BuscaTodosDaCobranca(Registro.Id);
             using (var tr = contexto.Database.Connection.ConnectionString.Contains(".sdf;")
                                     ? ParametrosGlobaisDomain.TransactionLocal

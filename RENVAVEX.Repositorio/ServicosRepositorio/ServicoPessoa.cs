@@ -51,6 +51,8 @@ namespace RENVAVEX.Repositorio.ServicosRepositorio
         {
             // primeiro busca o registro
             Pessoa regExcluir = BuscaPorID(IDRegistro);
+            if (regExcluir == null)
+                return;
 
             // busca as cobrancas que devem ser excluidas
             List<Cobranca> cobrancas = new ServicoCobranca().BuscaTodosDaPessoa(regExcluir.Id);

@@ -80,16 +80,19 @@ namespace RENVAVEX.Tests
             Assert.Equal(1, servico.GetTotal(p => p.Id > 0));
 
             // Com o contexto do chamador, salvar (um e em lote) não o descarta.
+            var lote = new List<Empresa> { new Empresa { NomeCompletoRazaoSocial = "Delta", CPFCNPJ = "33444555000100", DataCadastro = DateTime.Today } };
+            var loteSemTransacao = new List<Empresa> { new Empresa { NomeCompletoRazaoSocial = "Épsilon", CPFCNPJ = "44555666000100", DataCadastro = DateTime.Today } };
             using (var contexto = new ContextoEF(ParametrosGlobaisDomain.ConnectionString))
             {
                 new ServicoEmpresa(contexto).Salvar(new Empresa { NomeCompletoRazaoSocial = "Gama", CPFCNPJ = "22333444000100" });
-                new ServicoEmpresa(contexto).SalvarEmLote(new List<Empresa> { new Empresa { NomeCompletoRazaoSocial = "Delta", CPFCNPJ = "33444555000100", DataCadastro = DateTime.Today } });
-                Assert.Equal(3, contexto.Empresas.Count());
+                new ServicoEmpresa(contexto).SalvarEmLote(lote);
+                new ServicoEmpresa(contexto).SalvarEmLoteSemTransaction(loteSemTransacao);
+                Assert.Equal(4, contexto.Empresas.Count());
             }
 
-            // Exclusões em lote: sem transação, e por Id, que devolve a validação ao contexto único.
+            // Exclusões em lote: sem transação, e por Id (os que os lotes deram aos registros), que devolve a validação ao contexto único.
             servico.ExcluirEmLoteSemTransaction(servico.BuscarPorExpressao(p => p.NomeCompletoRazaoSocial == "Gama").ToList());
-            servico.ExcluirEmLote(new List<int> { servico.BuscarPorExpressao(p => p.NomeCompletoRazaoSocial == "Delta").Single().Id });
+            servico.ExcluirEmLote(new List<int> { lote[0].Id, loteSemTransacao[0].Id });
             Assert.Equal(new[] { id }, servico.BuscaTodos().Select(p => p.Id));
             Assert.True(ParametrosGlobaisService.ContextoSingleton.Configuration.ValidateOnSaveEnabled);
         }
@@ -159,6 +162,12 @@ namespace RENVAVEX.Tests
             var trocadas = new ServicoCobranca_Parcela().BuscaTodosDaCobranca(id);
             Assert.Equal(new[] { 1000m, 250.40m }, trocadas.Select(p => p.ValorAPagar));
             Assert.Equal(parcelas[0].Id, trocadas[0].Id);
+
+            // Excluir a pessoa pelo Id leva as suas cobranças; pedir de novo, já excluídas, não falha.
+            new ServicoPessoa().Excluir(pessoa.Id);
+            Assert.Null(new ServicoCobranca().BuscaPorID(id));
+            new ServicoPessoa().Excluir(pessoa.Id);
+            new ServicoCobranca().Excluir(id);
         }
 
         [Fact]

@@ -71,14 +71,14 @@ namespace RENVAVEX.Tests
                     Assert.True(ServicoDownload.RealizaDownloadDeArquivo(servidor.Endereco + "/atualizacao.zip", destino.FullName + "/", "atualizacao.zip"));
 
                 Assert.Equal(conteudo, File.ReadAllBytes(Path.Combine(destino.FullName, "atualizacao.zip")));
-                SpinWait.SpinUntil(() => { lock (mensagens) return mensagens.Last().Mensagem == ""; }, 5000);
+                SpinWait.SpinUntil(() => { lock (mensagens) return mensagens.Any(m => m.Mensagem == ""); }, 5000);
                 lock (mensagens)
                 {
                     Assert.Equal("Realizando download de Arquivoatualizacao.zip", mensagens.First().Mensagem);
                     Assert.Contains(mensagens, m => m.Mensagem == "Fazendo download do arquivo atualizacao.zip" && m.progressoDownloadBar.BytesReceived > 0);
                     Assert.True(ocupadoNoProgresso);
                     Assert.False(ServicoDownload.webClientOcupado);
-                    Assert.Equal("", mensagens.Last().Mensagem);
+                    Assert.Contains(mensagens, m => m.Mensagem == ""); // sem a thread de uma tela, avisos de progresso podem chegar depois deste
                     mensagens.Clear();
                 }
 
